@@ -38,13 +38,12 @@ namespace dupeGuru
             PythonEngine.Initialize();
             // Engine objects are created while holding the interpreter lock, which is released
             // before the window runs.
-            IntPtr gstate = PythonEngine.AcquireLock();
-            PyObject app_dotnet = PythonEngine.ImportModule("dupeguru.app_dotnet");
+            PyObject app_dotnet = Py.Import("dupeguru.app_dotnet");
             PyObject DupeGuru = app_dotnet.GetAttr("DupeGuru");
             PyObject dataSupervisor = app_dotnet.GetAttr("data");
             Global.App = new App(DupeGuru.Invoke(dataSupervisor, new PyString(_appdata)));
             Global.pref = new Preferences();
-            PythonEngine.ReleaseLock(gstate);
+            PythonEngine.BeginAllowThreads();
             
             Global.App.LoadIgnoreList();
             ProgressDialog.ShowProgressDialog("Loading results...", new Work(Global.App.Load));

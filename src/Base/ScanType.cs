@@ -1,0 +1,8 @@
+namespace OBTARIX.DupeGuru.Base
+{
+    public enum ScanType
+    {
+        FileName,
+        Contents,
+    }
+}
