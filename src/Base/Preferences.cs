@@ -69,12 +69,10 @@ namespace OBTARIX.DupeGuru.Base
         public bool DeleteEmptyFolders;
         public int[] ColumnWidths;
 
-        private string _folder;
         private string _path;
 
         public Preferences(int version, string appName, string appdata)
         {
-            _folder = appdata;
             _path = Path.Combine(appdata, string.Format("{0}.{1}.config", appName, version));
             ResetToDefault();
         }
@@ -141,7 +139,7 @@ namespace OBTARIX.DupeGuru.Base
 
         public void Save()
         {
-            Directory.CreateDirectory(_folder);
+            Directory.CreateDirectory(Path.GetDirectoryName(_path));
             Configuration conf = _open();
             _saveMainSection(conf);
             conf.Sections["main"].SectionInformation.ForceSave = true;
