@@ -40,8 +40,8 @@ namespace dupeGuru
             // before the window runs.
             PyObject app_dotnet = Py.Import("dupeguru.app_dotnet");
             PyObject DupeGuru = app_dotnet.GetAttr("DupeGuru");
-            PyObject dataSupervisor = app_dotnet.GetAttr("data");
-            Global.App = new App(DupeGuru.Invoke(dataSupervisor, new PyString(_appdata)));
+            PyObject data = app_dotnet.GetAttr("data");
+            Global.App = new App(DupeGuru.Invoke(data, new PyString(_appdata)));
             Global.pref = new Preferences();
             PythonEngine.BeginAllowThreads();
             
